@@ -22,10 +22,12 @@ public class InternetConnection : MonoBehaviour // Check for internet connection
     string Slow = "Please Check your Connection!";
     string Good = string.Empty;
     float buffer = 1f;
+    public string PingAddress = "216.52.241.254"; // the address to ping
+    public static string CheckPage = "https://unity3d.com/"; // the page to fetch
     void Start()
     {
         pingList = new List<int>();
-        ping = new Ping("216.52.241.254");
+        ping = new Ping(PingAddress);
         StartCoroutine(PingUpdate()); // start coroutine for the counter
         counter = 0f; // counter start
     }
@@ -91,7 +93,7 @@ public class InternetConnection : MonoBehaviour // Check for internet connection
 
     public static IEnumerator Check(System.Action<bool> action) // a basic ping check using a CORutine and www fetch
     {
-        WWW TestPage = new WWW("https://unity3d.com/"); // check webpage
+        WWW TestPage = new WWW(CheckPage); // check webpage
         yield return TestPage; // coutine wait
         if (TestPage.error != null)
         {
@@ -129,7 +131,7 @@ public class InternetConnection : MonoBehaviour // Check for internet connection
                     Ping.text = ping.time.ToString(); // show the ping 
                 }
 
-                ping = new Ping("216.52.241.254"); // sent the new ping
+                ping = new Ping(PingAddress); // sent the new ping
             }
        
         StartCoroutine(PingUpdate()); //restart the coutuine to loop

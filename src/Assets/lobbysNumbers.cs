@@ -7,6 +7,6 @@ public class lobbysNumbers : MonoBehaviour /// This script let us knew how numbe
     // Update is called once per frame
     void Update()
     {
-     
+        players = GameObject.FindGameObjectsWithTag("Player").Length;
     }
 }

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public partial class MapGenerater
+{
+    //the colour of a free stone
+    public Color OrginalColor = Color.white;
+}
