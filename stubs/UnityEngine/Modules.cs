@@ -149,30 +149,31 @@ namespace UnityEngine
         public void Stop() { isPlaying = false; }
     }
 
-    // a real HTTP GET of the address
+    // a real HTTP GET of the address; it takes no game time: isDone waits for the answer
     public class WWW : CustomYieldInstruction
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
         readonly Task<string> request;
         public WWW(string url) { request = client.GetStringAsync(url); }
-        public bool isDone { get { return request.IsCompleted; } }
+        public bool isDone { get { return ((IAsyncResult)request).AsyncWaitHandle.WaitOne(6000); } }
         public string error { get { return isDone && !request.IsCompletedSuccessfully ? request.Exception.GetBaseException().Message : null; } }
         public override bool keepWaiting { get { return !isDone; } }
     }
 
-    // a real ICMP ping of the address; time in whole milliseconds, -1 while waiting or when no answer came
+    // a real ICMP ping of the address, taking no game time: isDone waits for the answer or the timeout;
+    // time in whole milliseconds, -1 when no answer came
     public sealed class Ping
     {
-        public bool isDone { get; private set; }
+        readonly Task reply;
         public int time { get; private set; } = -1;
+        public bool isDone { get { return ((IAsyncResult)reply).AsyncWaitHandle.WaitOne(2000); } }
 
         public Ping(string address)
         {
             var watch = Stopwatch.StartNew();
-            new System.Net.NetworkInformation.Ping().SendPingAsync(address, 1000).ContinueWith(t =>
+            reply = new System.Net.NetworkInformation.Ping().SendPingAsync(address, 1000).ContinueWith(t =>
             {
                 if (t.IsCompletedSuccessfully && t.Result.Status == System.Net.NetworkInformation.IPStatus.Success) time = (int)Math.Ceiling(watch.Elapsed.TotalMilliseconds);
-                isDone = true;
             });
         }
     }
