@@ -15,7 +15,7 @@ namespace UnityEngine
     public static class Time
     {
         internal static double now;
-        public static float deltaTime = 0.02f;
+        public static float deltaTime { get { return 0.02f; } }
         public static float time { get { return (float)now; } }
         public static int frameCount { get; internal set; }
     }
