@@ -90,15 +90,13 @@ namespace UnityEngine
 
     public class Collider2D : Behaviour
     {
-        public Vector2 offset;
         public Vector2 size = new Vector2(1, 1);
         public Bounds bounds
         {
             get
             {
                 Vector3 scale = transform.lossyScale;
-                return new Bounds(new Vector3(transform.position.x + offset.x * scale.x, transform.position.y + offset.y * scale.y),
-                                  new Vector3(Math.Abs(size.x * scale.x), Math.Abs(size.y * scale.y)));
+                return new Bounds(transform.position, new Vector3(Math.Abs(size.x * scale.x), Math.Abs(size.y * scale.y)));
             }
         }
     }
