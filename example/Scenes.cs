@@ -61,9 +61,8 @@ public static class Scenes
         InternetConnection connection = Obj("Status", canvas).AddComponent<InternetConnection>();
         connection.PingAddress = "127.0.0.1";
         connection.Ping = Label("Ping", connection.transform, "999");
-        connection.statusInfo = Label("StatusInfo", connection.transform, "Please Check your Connection!");
+        connection.statusInfo = Label("StatusInfo", connection.transform);
         connection.ImgStatus = Add<Image>("StatusImage", connection.transform);
-        connection.ImgStatus.color = Color.red;
 
         GameObject ad = Obj("AdButton", canvas);
         ad.AddComponent<Animator>();

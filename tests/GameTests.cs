@@ -116,7 +116,15 @@ public class GameTests
         Play.Menu("press Multi", "click 1", "click 15", "click 2", "click 13", "click 4", "click 6", "click 8", "click 3", "click 0");
         Assert.Equal("5", Play.Text("Player1Score"));
         Assert.Equal("CAMBO!3", Play.Text("ExtraPoints"));
+
+        // horizontal, diameter and nigative diameter at once: three pairs, then the triple
+        Play.Menu(new[] { "set Rows 5", "set Columns 5", "set WinScore 20", "press Multi" }.Concat(TripleCombo).ToArray());
+        Assert.Equal("18", Play.Text("Player1Score"));
+        Assert.Equal("CAMBO!6", Play.Text("ExtraPoints"));
     }
+
+    public static readonly string[] TripleCombo = { "click 0", "click 1", "click 6", "click 3", "click 13", "click 9", "click 14",
+        "click 10", "click 16", "click 17", "click 20", "click 24", "click 12" };
 
     [Fact]
     public void Rows_do_not_wrap_around_the_edges_of_the_board()
@@ -185,5 +193,7 @@ public class GameTests
         Assert.DoesNotContain("[Resume]", Program.Show());
         Play.Do("wait 0.4");
         Assert.Contains("[Resume]", Program.Show());
+        Play.Do("key P", "wait 1");
+        Assert.DoesNotContain("[Resume]", Program.Show());
     }
 }

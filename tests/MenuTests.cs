@@ -80,6 +80,7 @@ public class MenuTests
         Image status = Play.Find<Image>("StatusImage");
         Play.Do("wait 3");
         Assert.Equal("Please Check your Connection!", Play.Text("StatusInfo"));
+        Assert.Equal(Color.red, status.color);
         Assert.Equal("999", Play.Text("Ping"));
 
         var page = new HttpListener();

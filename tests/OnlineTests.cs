@@ -34,7 +34,7 @@ public class OnlineTests
     }
 
     [Fact]
-    public void A_row_scores_with_its_message_and_flash_and_the_win_score_ends_the_game()
+    public void A_row_scores_with_its_message_and_flash_combos_add_and_the_win_score_ends_the_game()
     {
         Play.Menu(new[] { "set OnlineName ann", "set WinScore 4" }.Concat(HostJoinReady)
             .Concat(new[] { "wait 11", "click 0", "click 4", "click 1", "click 5", "click 3", "click 15", "click 2" }).ToArray());
@@ -45,6 +45,11 @@ public class OnlineTests
         Assert.False(Play.Find<SpriteRenderer>("2").enabled);
         Play.Do("wait 1.3", "click 8");
         Assert.Equal(new[] { "...R", "....", "RR..", "yyyy" }, Play.Board());
+
+        Play.Menu(new[] { "set OnlineName ann", "set Rows 5", "set Columns 5", "set WinScore 20" }.Concat(HostJoinReady)
+            .Append("wait 11").Concat(GameTests.TripleCombo).ToArray());
+        Assert.Equal("18", Play.Text("Player1Score"));
+        Assert.Equal("CAMBO!6", Play.Text("ExtraPoints"));
     }
 
     [Fact]

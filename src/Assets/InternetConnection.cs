@@ -16,7 +16,7 @@ public class InternetConnection : MonoBehaviour // Check for internet connection
     public Text Ping; // Text display and null handle
     public Text statusInfo; // Text display and null handle
     public Image ImgStatus; // Image  and null handle
-    bool OnconnectionChanges;
+    bool OnconnectionChanges = true; // the first frame shows the starting state (not connected)
     float counter; // local counter
     bool connectionStates;
     string Slow = "Please Check your Connection!";

@@ -38,6 +38,7 @@ public class PauseMenu : MonoBehaviour {
 
         if (gameOver.Reset == true && PauseON == false && alreadyCalled==false)
         {
+            alreadyCalled = true;
             Invoke("PauseGameAtEnd", 5);
         }
     }

@@ -209,6 +209,10 @@ public class MovementStudy : MonoBehaviour
         {
             Cambo(2, ref Scoore, ref ScooreTxt);
         }
+        if (horizontal && diameter && nigativediameter)
+        {
+            Cambo(2, ref Scoore, ref ScooreTxt);
+        }
         if (verticale && diameter && nigativediameter)
         {
             Cambo(2, ref Scoore, ref ScooreTxt);

@@ -87,6 +87,8 @@ public class MovementStudyOnline : NetworkBehaviour
             Cambo(2, ref Scoore);
         if (rows[0] && rows[1] && rows[3])
             Cambo(2, ref Scoore);
+        if (rows[0] && rows[2] && rows[3])
+            Cambo(2, ref Scoore);
         if (rows[1] && rows[2] && rows[3])
             Cambo(2, ref Scoore);
         if (rows[0] && rows[1] && rows[2] && rows[3])

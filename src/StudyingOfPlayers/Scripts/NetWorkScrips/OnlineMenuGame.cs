@@ -6,11 +6,11 @@ public class OnlineMenuGame : NetworkBehaviour
 {
     [HideInInspector]
     public bool gameMenuActive;
-    GameObject gameMenu;
+    static GameObject gameMenu; // shared: a player spawned after the menu is hidden cannot Find it
 
     private void Awake()
     {
-        gameMenu = GameObject.Find("GameMenu");
+        if (gameMenu == null) gameMenu = GameObject.Find("GameMenu");
     }
 
     private void Start()
