@@ -30,7 +30,7 @@ public partial class MapGenerater : MonoBehaviour
     //object scale = how much it has to scale to match required width
     Vector2 cellScale;
     //size of the camera view in world units
-    Vector2 WorldUnitsIncamerA;
+    Vector2 WorldUnitsInCamera;
    
     //Height Ratio
     public float YRate;
@@ -43,7 +43,7 @@ public partial class MapGenerater : MonoBehaviour
     BoxCollider2D stoncollider;
     
     
-    int name;
+    int stoneNumber;
     AudioSource music;
 
 
@@ -56,7 +56,7 @@ public partial class MapGenerater : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        name = 0;
+        stoneNumber = 0;
         player1Name.text = MenuSittings.Player1Name;
         player2Name.text = MenuSittings.Player2Name;
 
@@ -105,14 +105,14 @@ public partial class MapGenerater : MonoBehaviour
     void OuterBorders()
     {
         //Compute edges
-        WorldUnitsIncamerA.y = Camera.main.GetComponent<Camera>().orthographicSize * 2;
-        WorldUnitsIncamerA.x = WorldUnitsIncamerA.y * Screen.width / Screen.height;
+        WorldUnitsInCamera.y = Camera.main.GetComponent<Camera>().orthographicSize * 2;
+        WorldUnitsInCamera.x = WorldUnitsInCamera.y * Screen.width / Screen.height;
       
-        gridSize.y = WorldUnitsIncamerA.y * YRate;
-        gridSize.x = WorldUnitsIncamerA.x;
+        gridSize.y = WorldUnitsInCamera.y * YRate;
+        gridSize.x = WorldUnitsInCamera.x;
 
         //Move to the bottom-left corner
-        transform.position = new Vector3(-WorldUnitsIncamerA.x / 2f, -WorldUnitsIncamerA.y / 2f, 0f);
+        transform.position = new Vector3(-WorldUnitsInCamera.x / 2f, -WorldUnitsInCamera.y / 2f, 0f);
 
     }
 
@@ -126,14 +126,14 @@ public partial class MapGenerater : MonoBehaviour
     }
     void InstantiateCells()
     {
-        Vector2 newCellSize_Vector = new Vector2(gridSize.x / MenuSittings.Columns, gridSize.y / MenuSittings.Rows);
+        Vector2 newCellSize = new Vector2(gridSize.x / MenuSittings.Columns, gridSize.y / MenuSittings.Rows);
        
 
 
-        cellScale.y = newCellSize_Vector.y / cellSize.y;
-        cellScale.x = newCellSize_Vector.x / cellSize.x;
+        cellScale.y = newCellSize.y / cellSize.y;
+        cellScale.x = newCellSize.x / cellSize.x;
 
-        cellSize = newCellSize_Vector;
+        cellSize = newCellSize;
 
 
         DemoSton.transform.localScale = new Vector2(cellScale.x * 0.9f, cellScale.y * 0.9f);
@@ -150,16 +150,16 @@ public partial class MapGenerater : MonoBehaviour
                 
                 stonInstance.GetComponent<SpriteRenderer>().color = OrginalColor;
                 stonInstance.transform.parent = transform;
-                stonInstance.name = (name).ToString();
+                stonInstance.name = (stoneNumber).ToString();
 
 
                 MarkerInstance = Instantiate(MarkerPrefab, newTransform, Quaternion.identity);
                 MarkerInstance.transform.localScale = new Vector2(cellScale.x, cellScale.y);
                 MarkerInstance.GetComponent<SpriteRenderer>().color = Color.clear;
                 MarkerInstance.transform.parent = transform;
-                MarkerInstance.name = (name).ToString() + "M";
+                MarkerInstance.name = (stoneNumber).ToString() + "M";
 
-                name++;
+                stoneNumber++;
             }
         }
         Destroy(DemoSton);

@@ -14,7 +14,7 @@ public partial class MapGeneraterOnline : NetworkBehaviour
     [HideInInspector] public Vector2 cellScale;             // used to modify stone piece size depending on grid selected by players
     private Vector2 cellposation;           // stores each pool (stone) posation depending on gid size and We use it to set posations 
     private float cellborder = 0.9f;        // border betwenn each stone and the other (we need it so they don't overlap)
-    private Vector2 WorldUnitsIncamerA;     // screen size in World unit it is used to claculate the fiel borders
+    private Vector2 WorldUnitsInCamera;     // screen size in World unit it is used to claculate the fiel borders
     public static int Rows = 0;                 // like the name :)
     public static int Columns = 0;
     public static int MaxInArow = 0;
@@ -24,7 +24,7 @@ public partial class MapGeneraterOnline : NetworkBehaviour
     private GameObject NewSton;             //the new staon in for loop 
     private GameObject MarkerInstance;      // the Mark
     private BoxCollider2D stoncollider;     //  we need this to calculate the cell size so we get the main stone size 
-    private int name;                       // the stones names so we can access it
+    private int stoneNumber;                // the stones names so we can access it
     [HideInInspector] public static int EmptySlot = 42; // i need this var in the other script it represnts if any stone left to play with or its a drow it will changes
     private AudioSource music;              // background music;
     private Plays plays;                    // stores this player player color
@@ -69,7 +69,7 @@ public partial class MapGeneraterOnline : NetworkBehaviour
         music.volume = MenuSittings.MusicLevel;
         plays = GetComponent<Plays>();
         music.Play();                                                   // start music
-        name = 0;                                                       // the frist stone name intial value
+        stoneNumber = 0;                                                // the frist stone name intial value
         timer = 10.0f;                                                   // timmer intial value
         AlreadyCalled = false;
         if (plays.PlayerColor == plays.Player1Color)
@@ -91,11 +91,11 @@ public partial class MapGeneraterOnline : NetworkBehaviour
     }
     private void OuterBorders()
     {
-        WorldUnitsIncamerA.y = Camera.main.GetComponent<Camera>().orthographicSize * 2;                         // the height of the camra in World units 
-        WorldUnitsIncamerA.x = WorldUnitsIncamerA.y * Screen.width / Screen.height;                             // the width of the camra in World units (in real pixels)
-        gridSize.y = WorldUnitsIncamerA.y * YRate;                                                              // so the map can ajust border to PC who is playing :D 
-        gridSize.x = WorldUnitsIncamerA.x;
-        transform.position = new Vector3(-WorldUnitsIncamerA.x / 2, -WorldUnitsIncamerA.y / 2);                 // centering the map from bottum left if cameras pos 0,0
+        WorldUnitsInCamera.y = Camera.main.GetComponent<Camera>().orthographicSize * 2;                         // the height of the camra in World units 
+        WorldUnitsInCamera.x = WorldUnitsInCamera.y * Screen.width / Screen.height;                             // the width of the camra in World units (in real pixels)
+        gridSize.y = WorldUnitsInCamera.y * YRate;                                                              // so the map can ajust border to PC who is playing :D 
+        gridSize.x = WorldUnitsInCamera.x;
+        transform.position = new Vector3(-WorldUnitsInCamera.x / 2, -WorldUnitsInCamera.y / 2);                 // centering the map from bottum left if cameras pos 0,0
     }
     private void OrginalCellSize()
     {
@@ -105,10 +105,10 @@ public partial class MapGeneraterOnline : NetworkBehaviour
     }
     private void InstantiateCells()
     {
-        Vector2 CellSize = new Vector2(((float)gridSize.x / Columns), ((float)gridSize.y / Rows));      // the default stone size / field size  (hosw much to resize it)
-        cellScale.y = (CellSize.y / cellSize.y) * cellborder;                                                   // we add 0.9 so we make border between cells
-        cellScale.x = (CellSize.x / cellSize.x) * cellborder;
-        cellSize = CellSize;
+        Vector2 newCellSize = new Vector2(((float)gridSize.x / Columns), ((float)gridSize.y / Rows));      // the default stone size / field size  (hosw much to resize it)
+        cellScale.y = (newCellSize.y / cellSize.y) * cellborder;                                                   // we add 0.9 so we make border between cells
+        cellScale.x = (newCellSize.x / cellSize.x) * cellborder;
+        cellSize = newCellSize;
         DemoSton.transform.localScale = new Vector2(cellScale.x * cellborder, cellScale.y * cellborder);        // we scale the clone
         for (int i = 0; i < Rows; i++)
         {
@@ -118,14 +118,14 @@ public partial class MapGeneraterOnline : NetworkBehaviour
                 NewSton = Instantiate(DemoSton, cellposation, Quaternion.identity);
                 NewSton.GetComponent<SpriteRenderer>().color = Orginal;
                 NewSton.transform.parent = transform;
-                NewSton.name = name.ToString();                                     // rename it (if 10 by 10 map pices number will be : 1,2,3,4,5 
+                NewSton.name = stoneNumber.ToString();                              // rename it (if 10 by 10 map pices number will be : 1,2,3,4,5 
                                                                                     //make the marker under it 
                 MarkerInstance = Instantiate(MarkerPrefab, cellposation, Quaternion.identity);
                 MarkerInstance.transform.localScale = new Vector2(cellScale.x, cellScale.y);
                 MarkerInstance.GetComponent<SpriteRenderer>().color = Color.clear;
                 MarkerInstance.transform.parent = transform;
-                MarkerInstance.name = name.ToString() + "M";
-                name++;
+                MarkerInstance.name = stoneNumber.ToString() + "M";
+                stoneNumber++;
             }
         }
         Destroy(DemoSton);                                      // DESTROY the big orignal map with default size its useless
