@@ -11,7 +11,7 @@ public class activeCounter : MonoBehaviour
     {
         if (ConnectCounter != null)
         {
-            ConnectCounter.gameObject.SetActive(true); // if there is a NON HOST game "the counter will be activated"(mostly a binary being, but never leaves a null refence)
+            ConnectCounter.SetActive(true); // if there is a NON HOST game "the counter will be activated"(mostly a binary being, but never leaves a null refence)
         }
     }
 

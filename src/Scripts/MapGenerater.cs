@@ -105,7 +105,7 @@ public partial class MapGenerater : MonoBehaviour
     void OuterBorders()
     {
         //Compute edges
-        WorldUnitsInCamera.y = Camera.main.GetComponent<Camera>().orthographicSize * 2;
+        WorldUnitsInCamera.y = Camera.main.orthographicSize * 2;
         WorldUnitsInCamera.x = WorldUnitsInCamera.y * Screen.width / Screen.height;
       
         gridSize.y = WorldUnitsInCamera.y * YRate;

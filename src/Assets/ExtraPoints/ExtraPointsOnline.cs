@@ -191,13 +191,13 @@ public class ExtraPointsOnline : NetworkBehaviour /// script activetd when colle
     static ExtraPointsOnline()
     {
 
-        NetworkBehaviour.RegisterCommandDelegate(typeof(ExtraPointsOnline), kCmdCmdShowMessage, new NetworkBehaviour.CmdDelegate(InvokeCmdCmdShowMessage));
-        NetworkBehaviour.RegisterCommandDelegate(typeof(ExtraPointsOnline), kCmdCmdCamboMessage, new NetworkBehaviour.CmdDelegate(InvokeCmdCmdCamboMessage));
+        NetworkBehaviour.RegisterCommandDelegate(typeof(ExtraPointsOnline), kCmdCmdShowMessage, InvokeCmdCmdShowMessage);
+        NetworkBehaviour.RegisterCommandDelegate(typeof(ExtraPointsOnline), kCmdCmdCamboMessage, InvokeCmdCmdCamboMessage);
 
         NetworkBehaviour.RegisterRpcDelegate(typeof(ExtraPointsOnline), kRpcRpcShowMessage,
-           new NetworkBehaviour.CmdDelegate(InvokeRpcRpcShowMessage));
+           InvokeRpcRpcShowMessage);
         NetworkBehaviour.RegisterRpcDelegate(typeof(ExtraPointsOnline), kRpcRpcCamboMessage,
-          new NetworkBehaviour.CmdDelegate(InvokeRpcRpcCamboMessage));
+          InvokeRpcRpcCamboMessage);
 
        
         NetworkCRC.RegisterBehaviour("ExtraPointsOnline", 0);

@@ -61,7 +61,7 @@ public partial class MapGeneraterOnline : NetworkBehaviour
         OpeningScreen = GameObject.Find("StartScreen");                 // Find the Opening screen in the scene by name 
         if (OpeningScreen != null)
         {
-            OpeningScreen.gameObject.SetActive(true);                          // show it
+            OpeningScreen.SetActive(true);                                     // show it
             StartTimer = OpeningScreen.GetComponentInChildren<Text>();          // Search for the text componant in it do it bacuase it dos't work from insp for some reason
         }
         if (!isLocalPlayer) { return; }
@@ -91,7 +91,7 @@ public partial class MapGeneraterOnline : NetworkBehaviour
     }
     private void OuterBorders()
     {
-        WorldUnitsInCamera.y = Camera.main.GetComponent<Camera>().orthographicSize * 2;                         // the height of the camra in World units 
+        WorldUnitsInCamera.y = Camera.main.orthographicSize * 2;                                                // the height of the camra in World units 
         WorldUnitsInCamera.x = WorldUnitsInCamera.y * Screen.width / Screen.height;                             // the width of the camra in World units (in real pixels)
         gridSize.y = WorldUnitsInCamera.y * YRate;                                                              // so the map can ajust border to PC who is playing :D 
         gridSize.x = WorldUnitsInCamera.x;
@@ -105,7 +105,7 @@ public partial class MapGeneraterOnline : NetworkBehaviour
     }
     private void InstantiateCells()
     {
-        Vector2 newCellSize = new Vector2(((float)gridSize.x / Columns), ((float)gridSize.y / Rows));      // the default stone size / field size  (hosw much to resize it)
+        Vector2 newCellSize = new Vector2(gridSize.x / Columns, gridSize.y / Rows);                        // the default stone size / field size  (hosw much to resize it)
         cellScale.y = (newCellSize.y / cellSize.y) * cellborder;                                                   // we add 0.9 so we make border between cells
         cellScale.x = (newCellSize.x / cellSize.x) * cellborder;
         cellSize = newCellSize;
@@ -144,7 +144,7 @@ public partial class MapGeneraterOnline : NetworkBehaviour
         if (timer < 0.0f && timer > -1.0f && OpeningScreen != null && AlreadyCalled != true)
         {
             AlreadyCalled = true;
-            OpeningScreen.gameObject.SetActive(false);
+            OpeningScreen.SetActive(false);
             DrowMap();
         }
         if (timer > 0.0f &&StartTimer != null)
