@@ -357,9 +357,7 @@ public class AImoves : MonoBehaviour {
         
         int NumberInList = Random.Range(0, check.Aviavailables.Count);
 
-        int nextMove = check.Aviavailables[NumberInList];
-
-        return nextMove;
+        return check.Aviavailables[NumberInList];
     }
 
     public void MakeTheMove(int Postion)

@@ -207,9 +207,7 @@ public class ExtraPointsOnline : NetworkBehaviour /// script activetd when colle
     // Transmisión de variables por la red--------------------------------------------------------------------------------------------------------------------
     public override bool OnSerialize(NetworkWriter writer, bool forceAll)
     {
-        bool wroteSyncVarValue = false;
-
-        return wroteSyncVarValue;
+        return false;
     }
 
     public override void OnDeserialize(NetworkReader reader, bool initialState)

@@ -273,17 +273,15 @@ public class ScooresCounter : MonoBehaviour {
 
 
 
-    private void turningOff(int postion, Color c)
+    private void turningOff(int postion, Color color)
     {
 
         GameObject.Find(postion.ToString()).GetComponent<SpriteRenderer>().enabled = false;
 
     }
 
-    private void turningOn(int postion, Color c)
+    private void turningOn(int postion, Color color)
     {
-        Color color = c;
-
         if (MenuSittings.MOD)
         {
 
