@@ -21,7 +21,7 @@ public class InternetConnection : MonoBehaviour // Check for internet connection
     bool connectionStates;
     string Slow = "Please Check your Connection!";
     string Good = string.Empty;
-    float buffer = 1f;
+    float checkInterval = 1f;
     public string PingAddress = "216.52.241.254"; // the address to ping
     public static string CheckPage = "https://unity3d.com/"; // the page to fetch
     void Start()
@@ -56,16 +56,16 @@ public class InternetConnection : MonoBehaviour // Check for internet connection
         }
 
 
-        // counter collab with the buffer var to see how fast the counter goes
+        // counter collab with the checkInterval var to see how fast the counter goes
 
         counter += Time.deltaTime;
-        if (counter >= buffer)
+        if (counter >= checkInterval)
         {
             counter = 0; // to prevent the counter to go up all the time
            
-            StartCoroutine(Check(ay =>
+            StartCoroutine(Check(isConnected =>
             {
-                if (!ay) // if nothing get from the Coutine with the status
+                if (!isConnected) // if nothing get from the Coutine with the status
                 {
                     if (connectionStates) // if the connectionstatus is true we will need to set it to false and change the rest of the couting/ UI to correct score
                     {
@@ -137,7 +137,7 @@ public class InternetConnection : MonoBehaviour // Check for internet connection
         StartCoroutine(PingUpdate()); //restart the coutuine to loop
     }
 
-    private void ay(bool isConnected)
+    private void UpdateConnectionState(bool isConnected)
     {
         if (!isConnected) // if nothing get from the Coutine with the status
         {

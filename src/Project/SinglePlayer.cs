@@ -137,13 +137,13 @@ public class SinglePlayer : MonoBehaviour {
 
     IEnumerator StopMarker()
     {
-        var k = GameObject.Find(markerName).GetComponent<SpriteRenderer>().color;
+        var referenceColor = GameObject.Find(markerName).GetComponent<SpriteRenderer>().color;
         GameObject.Find(markerName).GetComponent<Marker>().StopAnimation();
 
         if(!scooresCounter.Deley)
             yield return 0;
         
-        GameObject.Find(markerName).GetComponent<Marker>().StartAnimation(k);
+        GameObject.Find(markerName).GetComponent<Marker>().StartAnimation(referenceColor);
     }
 
 }
