@@ -150,14 +150,14 @@ public partial class MapGenerater : MonoBehaviour
                 
                 stonInstance.GetComponent<SpriteRenderer>().color = OrginalColor;
                 stonInstance.transform.parent = transform;
-                stonInstance.name = (stoneNumber).ToString();
+                stonInstance.name = stoneNumber.ToString();
 
 
                 MarkerInstance = Instantiate(MarkerPrefab, newTransform, Quaternion.identity);
                 MarkerInstance.transform.localScale = new Vector2(cellScale.x, cellScale.y);
                 MarkerInstance.GetComponent<SpriteRenderer>().color = Color.clear;
                 MarkerInstance.transform.parent = transform;
-                MarkerInstance.name = (stoneNumber).ToString() + "M";
+                MarkerInstance.name = stoneNumber.ToString() + "M";
 
                 stoneNumber++;
             }
