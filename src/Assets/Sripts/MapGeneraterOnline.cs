@@ -106,7 +106,7 @@ public partial class MapGeneraterOnline : NetworkBehaviour
     private void InstantiateCells()
     {
         Vector2 newCellSize = new Vector2(gridSize.x / Columns, gridSize.y / Rows);                        // the default stone size / field size  (hosw much to resize it)
-        cellScale.y = (newCellSize.y / cellSize.y) * cellborder;                                                   // we add 0.9 so we make border between cells
+        cellScale.y = (newCellSize.y / cellSize.y) * cellborder;                                                // we add 0.9 so we make border between cells
         cellScale.x = (newCellSize.x / cellSize.x) * cellborder;
         cellSize = newCellSize;
         DemoSton.transform.localScale = new Vector2(cellScale.x * cellborder, cellScale.y * cellborder);        // we scale the clone
