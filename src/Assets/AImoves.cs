@@ -315,7 +315,7 @@ public class AImoves : MonoBehaviour {
                 Debug.Log("Diagonal -");
                 return true;
             }
-            else if (diagonal && check.IsAvailable(i + check.Diagonal * (step + 1)) && !check.LastColumn.Contains(i))
+            else if (diagonal && check.IsAvailable(i + check.Diagonal * (step + 1)) && !check.LastColumn.Contains(i + check.Diagonal * step))
             {
                 NextMove = i + check.Diagonal * (step + 1);
                 Debug.Log("Diagonal +");
@@ -340,7 +340,7 @@ public class AImoves : MonoBehaviour {
                 Debug.Log("Nigative Diagonal -");
                 return true;
             }
-            else if (NigativeDiagonal && check.IsAvailable(i + check.NigativeDiagonal * (step + 1)) && !check.FirstColumn.Contains(i))
+            else if (NigativeDiagonal && check.IsAvailable(i + check.NigativeDiagonal * (step + 1)) && !check.FirstColumn.Contains(i + check.NigativeDiagonal * step))
             {
                 NextMove = i + check.NigativeDiagonal * (step + 1);
                 Debug.Log("Nigative Diagonal +");

@@ -103,6 +103,7 @@ public class InternetConnection : MonoBehaviour // Check for internet connection
         {
             action(true); // if something 
         }
+        TestPage.Dispose(); // free the request
 
     }
 

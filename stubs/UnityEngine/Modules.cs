@@ -148,7 +148,7 @@ namespace UnityEngine
     }
 
     // a real HTTP GET of the address; it takes no game time: isDone waits for the answer
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
         readonly Task<string> request;
@@ -156,6 +156,7 @@ namespace UnityEngine
         public bool isDone { get { return ((IAsyncResult)request).AsyncWaitHandle.WaitOne(6000); } }
         public string error { get { return isDone && !request.IsCompletedSuccessfully ? request.Exception.GetBaseException().Message : null; } }
         public override bool keepWaiting { get { return !isDone; } }
+        public void Dispose() { if (request.IsCompleted) request.Dispose(); } // frees the wait handle isDone made
     }
 
     // a real ICMP ping of the address, taking no game time: isDone waits for the answer or the timeout;

@@ -25,15 +25,15 @@ public class ReferencesCalculatorOnline : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        maxIndex = MapGeneraterOnline.Columns * MapGeneraterOnline.Rows - 1;
-        DiagonalValue = MapGeneraterOnline.Columns + 1;
-        NigativeDiagonalValue = MapGeneraterOnline.Columns - 1;
-
         if (MapGeneraterOnline.Columns == 0)
         {
             Debug.Log("Alarm Columns = 0");
             MapGeneraterOnline.Columns = 4;
         }
+        maxIndex = MapGeneraterOnline.Columns * MapGeneraterOnline.Rows - 1;
+        DiagonalValue = MapGeneraterOnline.Columns + 1;
+        NigativeDiagonalValue = MapGeneraterOnline.Columns - 1;
+
         // first row
         for (int i = 0; i / MapGeneraterOnline.Columns <= 0 ; i++)
         {
@@ -170,7 +170,7 @@ public class ReferencesCalculatorOnline : MonoBehaviour {
                 dp = dp + 1;
             }
         }
-        if (GameObject.Find((LastMoveIndex - i * DiagonalValue).ToString()) != null && FirstColumn.Contains(LastMoveIndex - i * DiagonalValue))
+        if (i < MapGeneraterOnline.MaxInArow && GameObject.Find((LastMoveIndex - i * DiagonalValue).ToString()) != null && FirstColumn.Contains(LastMoveIndex - i * DiagonalValue))
         {
             if (GameObject.Find((LastMoveIndex - i * DiagonalValue).ToString()).GetComponent<SpriteRenderer>().color == color)
             {
@@ -203,7 +203,7 @@ public class ReferencesCalculatorOnline : MonoBehaviour {
                 dn = dn + 1;
             }
         }
-        if (GameObject.Find((LastMoveIndex + i * DiagonalValue).ToString()) != null && LastColumn.Contains(LastMoveIndex + i * DiagonalValue))
+        if (i < MapGeneraterOnline.MaxInArow && GameObject.Find((LastMoveIndex + i * DiagonalValue).ToString()) != null && LastColumn.Contains(LastMoveIndex + i * DiagonalValue))
         {
             if (GameObject.Find((LastMoveIndex + i * DiagonalValue).ToString()).GetComponent<SpriteRenderer>().color == color)
             {
@@ -234,7 +234,7 @@ public class ReferencesCalculatorOnline : MonoBehaviour {
             }       
         }
 
-        if (GameObject.Find((LastMoveIndex - i * NigativeDiagonalValue).ToString()) != null && LastColumn.Contains(LastMoveIndex - i * NigativeDiagonalValue))
+        if (i < MapGeneraterOnline.MaxInArow && GameObject.Find((LastMoveIndex - i * NigativeDiagonalValue).ToString()) != null && LastColumn.Contains(LastMoveIndex - i * NigativeDiagonalValue))
         {
             if (GameObject.Find((LastMoveIndex - i * NigativeDiagonalValue).ToString()).GetComponent<SpriteRenderer>().color == color)
             {
@@ -265,7 +265,7 @@ public class ReferencesCalculatorOnline : MonoBehaviour {
                 ndn = ndn + 1;
             }       
         }
-        if (GameObject.Find((LastMoveIndex + i * NigativeDiagonalValue).ToString()) != null && FirstColumn.Contains(LastMoveIndex + i * NigativeDiagonalValue))
+        if (i < MapGeneraterOnline.MaxInArow && GameObject.Find((LastMoveIndex + i * NigativeDiagonalValue).ToString()) != null && FirstColumn.Contains(LastMoveIndex + i * NigativeDiagonalValue))
         {
             if (GameObject.Find((LastMoveIndex + i * NigativeDiagonalValue).ToString()).GetComponent<SpriteRenderer>().color == color)
             {
